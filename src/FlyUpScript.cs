@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class FlyUpScript : MonoBehaviour {
+
+	public bool buttonpressed;
+	public Transform tron;
+	public float upSpeed = 100f;
+
+
+
+	// Use this for initialization
+	void Start () {
+
+		 
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+
+		if (buttonpressed == true)
+		{
+
+			// Moves tron up at upSpeed units per second while the button is held, in local space.
+			tron.Translate (0, upSpeed * Time.deltaTime, 0);
+
+		}
+	
+	}
+
+
+	public void buttonpress (BaseEventData args)
+	{
+
+		buttonpressed = true;
+
+	}
+
+	public void buttonpressN(BaseEventData args)
+	{
+		buttonpressed = false;
+	}
+
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class ScoreManager : MonoBehaviour
+{
+    private static int current;
+
+    // Every change is saved under "Score", where uityadsshow reads it.
+    public static int score
+    {
+        get { return current; }
+        set
+        {
+            current = value;
+            PlayerPrefs.SetFloat("Score", value);
+        }
+    }
+}

@@ -67,7 +67,7 @@ public class CarDamage : MonoBehaviour
         // stays 1, the full fill. At 0.01 per hit, about 100 hits empty both.
         HealthBar.fillAmount -= amount;
 
-        if (currentHealth <= 0)
+        if (currentHealth <= 0 && currentHealth + amount > 0)
         {
 
             anim1.Play("Die1");

@@ -24,7 +24,7 @@ public class CharacterScript : MonoBehaviour
     {
         currentHealth -= amount;
         HealthBar.fillAmount -= amount;
-        if (currentHealth <= 0)
+        if (currentHealth <= 0 && currentHealth + amount > 0)
         {
             anim.Play("Die1");
             Controls.SetActive(false);

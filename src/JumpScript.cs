@@ -8,7 +8,7 @@ public class JumpScript : MonoBehaviour {
 	public int jumpForce = 3000;
 	bool jumping = true;
 	Vector3 movedirection = Vector3.zero;
-	public Vector3 force = Physics.gravity;
+	public Vector3 force;
 	public float downforce = 1000f;
 	public bool testing;
 	public CharacterScript ch;
@@ -22,6 +22,7 @@ public class JumpScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
+		force = Physics.gravity;
 
 		
 

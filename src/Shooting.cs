@@ -77,7 +77,8 @@ public class Shooting : MonoBehaviour
 
         // Helicopters and ground targets sit on separate layers, so each layer gets its own
         // raycast.
-        if (Physics.Raycast(shootRay, out shootHit, range, shootableMask1))
+        bool heliHit = Physics.Raycast(shootRay, out shootHit, range, shootableMask1);
+        if (heliHit)
         {
             HeliScript helicopterHealth = shootHit.collider.GetComponent<HeliScript>();
             if (helicopterHealth != null)
@@ -120,7 +121,7 @@ public class Shooting : MonoBehaviour
 
         }
 
-        else
+        else if (!heliHit)
         {
             gunLine.SetPosition(1, shootRay.origin + shootRay.direction * range);
 

@@ -146,7 +146,7 @@ public class GameTests
         Engine.Frame();
         for (int i = 0; i < 4 && !bullet; i++)
             L.gun.ShootSettings();
-        Assert.True(heli.helishoot.All(s => !s.enabled) && !heli.helirotate.enabled && L.heli.GetComponent<bl_MiniMapItem>() == null);
+        Assert.True(heli.helishoot.All(s => !s.enabled) && !heli.helirotate.enabled && L.heli.GetComponent<bl_MiniMapItem>() == null && L.gun.gunLine.GetPosition(1).z < 90);
         Assert.Equal(Color.black, heli.mat.GetComponent<Renderer>().material.color);
         Assert.Equal(score + 10, PlayerPrefs.GetFloat("Score"));
         Engine.Run(7.9f);

@@ -12,8 +12,6 @@ public class Object
 {
     public virtual string name { get; set; }
 
-    public override string ToString() => name + " (" + GetType().FullName + ")";
-
     // Takes a component off its object.
     public static void Destroy(Object obj)
     {
@@ -206,13 +204,12 @@ public enum ForceMode
 
 public class Rigidbody : Component
 {
-    public float mass = 1;
     public Vector3 velocity;
     public bool useGravity = true;
     public float drag;
 
     // Force acts over one 0.02 s physics step; an impulse at once.
-    public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => velocity += (mode == ForceMode.Impulse ? force : force * 0.02f) / mass;
+    public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => velocity += mode == ForceMode.Impulse ? force : force * 0.02f;
 
     public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
     {

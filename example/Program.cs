@@ -183,7 +183,7 @@ public class Level
         f.cube = cube.transform;
         f.megatron = robot;
         f.nav = follower.AddComponent<NavMeshAgent>();
-        Make("Ads").AddComponent<uityadsshow>();
+        Make("ScoreReport").AddComponent<ScoreReport>();
     }
 }
 

@@ -4,7 +4,7 @@ public class ScoreManager : MonoBehaviour
 {
     private static int current;
 
-    // Every change is saved under "Score", where uityadsshow reads it.
+    // Every change is saved under "Score", where ScoreReport reads it.
     public static int score
     {
         get { return current; }

@@ -7,7 +7,7 @@ using GameJolt.UI.Objects;
 using UnityEngine.SceneManagement;
 
 
-public class uityadsshow : MonoBehaviour
+public class ScoreReport : MonoBehaviour
 {
 	static Action<bool> cf;
 

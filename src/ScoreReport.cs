@@ -14,13 +14,13 @@ public class ScoreReport : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-		float level1=PlayerPrefs.GetFloat("Score");
-		Debug.Log(level1);
+		float score=PlayerPrefs.GetFloat("Score");
+		Debug.Log(score);
 		// A missing key reads as 0, so no report is sent.
-		if (level1 >= 1)
+		if (score >= 1)
 		{
 		// The cast drops fractions: 7.9 reports 7.
-		Social.ReportScore((long)level1, "LEADERBOARD_ID", (bool success) => {
+		Social.ReportScore((long)score, "LEADERBOARD_ID", (bool success) => {
 			});
 		}
 

@@ -16,7 +16,7 @@ public class Shooting : MonoBehaviour
     float timer;                                   
     Ray shootRay;                                  
     RaycastHit shootHit;                           
-    int shootableMask1;                             
+    int heliZoneMask;                             
     int shootableMask;
     public LineRenderer gunLine;                         
     Light gunLight;                                
@@ -33,7 +33,7 @@ public class Shooting : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        shootableMask1 = LayerMask.GetMask("HeliZone");
+        heliZoneMask = LayerMask.GetMask("HeliZone");
         shootableMask = LayerMask.GetMask("Testing");
         gunLine = GetComponent<LineRenderer>();
         gunLight = GetComponent<Light>();
@@ -77,7 +77,7 @@ public class Shooting : MonoBehaviour
 
         // Helicopters and ground targets sit on separate layers, so each layer gets its own
         // raycast.
-        bool heliHit = Physics.Raycast(shootRay, out shootHit, range, shootableMask1);
+        bool heliHit = Physics.Raycast(shootRay, out shootHit, range, heliZoneMask);
         if (heliHit)
         {
             HeliScript helicopterHealth = shootHit.collider.GetComponent<HeliScript>();
